@@ -76,31 +76,29 @@ namespace BingMapBezierTest.Controls
         /// use the chord from i-1 to i+1, divided by the tension. For example, with neighbours at X
         /// 0 and X 10 and tension 2, the tangent X is 5.
         /// </summary>
-        Point GetDerivative(PointCollection pts, int i, double a)
+        Point GetDerivative(PointCollection pts, int i, double tension)
         {
             // Both end-point formulas read two points, so fewer than two cannot give a tangent.
             if (pts.Count < 2) throw new ArgumentOutOfRangeException("pts", "MapBezier must contain at least two points.");
 
-            double kt = a;
-
             if (i == 0)
             {
-                return new Point((pts[1].X - pts[0].X) / kt, (pts[1].Y - pts[0].Y) / kt);
+                return new Point((pts[1].X - pts[0].X) / tension, (pts[1].Y - pts[0].Y) / tension);
             }
             else if (i == (pts.Count - 1))
             {
-                return new Point((pts[i].X - pts[i - 1].X) / kt, (pts[i].Y - pts[i - 1].Y) / kt);
+                return new Point((pts[i].X - pts[i - 1].X) / tension, (pts[i].Y - pts[i - 1].Y) / tension);
             }
             else
-                return new Point((pts[i + 1].X - pts[i - 1].X) / kt, (pts[i + 1].Y - pts[i - 1].Y) / kt);
+                return new Point((pts[i + 1].X - pts[i - 1].X) / tension, (pts[i + 1].Y - pts[i - 1].Y) / tension);
         }
 
         /// <summary>
         /// Gets a cubic bezier control point that starts at point i
         /// </summary>
-        private Point GetB1(PointCollection pts, int i, double a)
+        private Point GetB1(PointCollection pts, int i, double tension)
         {
-            Point derivative = GetDerivative(pts, i, a);
+            Point derivative = GetDerivative(pts, i, tension);
             // Moving a third of the tangent from the point makes the cubic's start tangent equal
             // the derivative, because a cubic's end slope is three times the arm length.
             return new Point(pts[i].X + derivative.X / 3, pts[i].Y + derivative.Y / 3);
@@ -109,9 +107,9 @@ namespace BingMapBezierTest.Controls
         /// <summary>
         /// Gets a cubic bezier control point that ends at point i
         /// </summary>
-        private Point GetB2(PointCollection pts, int i, double a)
+        private Point GetB2(PointCollection pts, int i, double tension)
         {
-            Point derivative = GetDerivative(pts, i + 1, a);
+            Point derivative = GetDerivative(pts, i + 1, tension);
             // Mirrors GetB1 at the far end, so neighbouring segments share a tangent at each point
             // and the curve stays smooth there.
             return new Point(pts[i + 1].X - derivative.X / 3, pts[i + 1].Y - derivative.Y / 3);
