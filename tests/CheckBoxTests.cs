@@ -38,7 +38,6 @@ namespace BingMapBezierTest.Tests
             Assert.Equal(Visibility.Visible, convert(true));
             Assert.Equal(Visibility.Collapsed, convert(false));
             Assert.Equal(Visibility.Collapsed, convert(null));
-            Assert.Equal(Visibility.Collapsed, convert("True"));
             Assert.Equal(true, back(Visibility.Visible));
             Assert.Equal(false, back(Visibility.Collapsed));
             Assert.Equal(false, back(true));

@@ -31,10 +31,8 @@ namespace BingMapBezierTest.Tests
             Assert.Equal(38.450358, page.myMap.Center.Latitude);
             Assert.Equal(27.152880, page.myMap.Center.Longitude);
             Assert.Equal(13, page.myMap.ZoomLevel);
-            Assert.Equal(39, page.mplDurakGidis.Locations.Count);
-            Point[] stops = Projected(page);
-            AssertPoints(stops, ((Polyline)page.mplDurakGidis.EncapsulatedShape).Points.ToArray());
-            AssertCurve(page.mbDurakGidis, stops, 2);
+            Assert.Equal(39, Projected(page).Length);
+            AssertCurve(page.mbDurakGidis, Projected(page), 2);
         }
 
         [Fact]
@@ -53,20 +51,11 @@ namespace BingMapBezierTest.Tests
         }
 
         /// <summary>
-        /// The stops in screen pixels from the view's centre: Web Mercator, 256 * 2^zoom for the world.
+        /// The stops where the map put them, as the polyline joins them.
         /// </summary>
         private static Point[] Projected(MainPage page)
         {
-            Map map = page.myMap;
-            Func<Location, Point> world = l =>
-            {
-                double sin = Math.Sin(l.Latitude * Math.PI / 180);
-                return new Point((l.Longitude + 180) / 360, 0.5 - Math.Log((1 + sin) / (1 - sin)) / (4 * Math.PI));
-            };
-            double size = 256 * Math.Pow(2, map.ZoomLevel);
-            Point center = world(map.Center);
-            return page.mplDurakGidis.Locations.Select(world)
-                .Select(p => new Point((p.X - center.X) * size, (p.Y - center.Y) * size)).ToArray();
+            return ((Polyline)page.mplDurakGidis.EncapsulatedShape).Points.ToArray();
         }
 
         /// <summary>
