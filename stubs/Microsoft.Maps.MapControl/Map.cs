@@ -19,8 +19,8 @@ public class Location
         Longitude = longitude;
     }
 
-    public double Latitude { get; set; }
-    public double Longitude { get; set; }
+    public double Latitude { get; }
+    public double Longitude { get; }
 }
 
 public class LocationCollection : Collection<Location>

@@ -16,7 +16,7 @@ public class ApplicationUnhandledExceptionEventArgs : EventArgs
         Handled = handled;
     }
 
-    public Exception ExceptionObject { get; set; }
+    public Exception ExceptionObject { get; }
     public bool Handled { get; set; }
 }
 
